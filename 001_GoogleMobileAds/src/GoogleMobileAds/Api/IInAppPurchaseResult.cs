@@ -1,0 +1,8 @@
+namespace GoogleMobileAds.Api
+{
+    public interface IInAppPurchaseResult
+    {
+        void FinishPurchase();
+        string ProductId { get; }
+    }
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class LevelLabel : MonoBehaviour
+{
+	public int fontSize = 30;
+	public Color fontColor = Color.white;
+	public Font FontAsset;
+	public bool useGuiText = false;
+	public string stringText = "Level";
+
+	public void Start()
+    {
+		int scrW = Screen.width;
+		int scrH = Screen.height;
+
+		GetComponent<GUIText>().font = FontAsset;
+
+		// Font size by screen size
+		if(scrW < 800 || scrH < 400)		    GetComponent<GUIText>().fontSize = 15;
+		else if(scrW < 1050 || scrH < 650)	    GetComponent<GUIText>().fontSize = 40;
+		else								    GetComponent<GUIText>().fontSize = 60;
+		
+		if(Application.platform == RuntimePlatform.OSXEditor ||
+			Application.platform == RuntimePlatform.OSXPlayer ||
+			Application.platform == RuntimePlatform.WindowsPlayer ||
+			Application.platform == RuntimePlatform.WindowsEditor)
+        {
+			if(gameObject.name == "TimeText")
+            {
+				float posY = gameObject.transform.position.y + 0.032f;
+				Vector3 pos = gameObject.transform.position;
+				
+				pos.y = posY;
+				gameObject.transform.position = pos;
+				
+				float posX = gameObject.transform.position.x - 0.03f;
+				Vector3 pos2 = gameObject.transform.position;
+				
+				pos2.x = posX;
+				gameObject.transform.position = pos2;
+			}
+			
+			if(gameObject.name == "LevelText")
+            {
+				float posMX = gameObject.transform.position.x - 0.03f;
+				Vector3 posM = gameObject.transform.position;
+				
+				posM.x = posMX;
+				gameObject.transform.position = posM;
+			}
+		}
+
+		GetComponent<GUIText>().material.color = fontColor;
+
+		// Assign level name to search scene text
+		if(useGuiText)	GetComponent<GUIText>().text = stringText + " " + Application.loadedLevelName;
+	}
+}
