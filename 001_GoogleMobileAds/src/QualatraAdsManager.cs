@@ -19,7 +19,7 @@ public class QualatraAdsManager : MonoBehaviour
     public GameObject GlobalVariables;
     private float waitTimeToChangeAd;
     private string myProdName;
-    private string myCheckUrl = "http://§§§.android.adserver.example/android/ad/pread/unity_ad.pl";
+    public string myCheckUrl = "http://§§§.android.adserver.example/android/ad/pread/unity_ad.pl";
     private string myAppNativeInfos;
     private string myAppName = string.Empty;
     private string postQuery;
@@ -171,7 +171,7 @@ public class QualatraAdsManager : MonoBehaviour
                 ii++;
             }
         }
-        if (!listReceived)
+        if (localAdsPriorityList.Count == 0)
         {
             //if priority is false, add local platform depending settings
             if (Application.platform == RuntimePlatform.Android)

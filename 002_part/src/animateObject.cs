@@ -84,42 +84,41 @@ public class animateObject : MonoBehaviour
 						// clip to start after the current one ends.
 						if (((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_01") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_02") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_03") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_04") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("T-pose"))
 						{
-							((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain - 1)]), 0.3f);
-							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain - 1)]), QueueMode.CompleteOthers);
+							((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), 0.3f);
+							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
 						}
 						else
 						{
-							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain - 1)]), QueueMode.CompleteOthers);
+							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
 						}
 					}
 				}
 				else
 				{
-					// Outside "main", a new clip starts only when nothing is playing. With three
-					// names and a range of 0 to 1, only walk_01 or run_01 is chosen.
+					// Outside "main", a new clip starts only when nothing is playing.
 					if (((Transform) tCC[i]).name == "mini-mon_1_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations - 1)]));
+						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
 					if (((Transform) tCC[i]).name == "mini-mon_2_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations - 1)]));
+						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
 					if (((Transform) tCC[i]).name == "mini-mon_3_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations - 1)]));
+						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
 					if (((Transform) tCC[i]).name == "mini-mon_4_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations - 1)]));
+						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
 					if (((Transform) tCC[i]).name == "mini-mon_5_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations - 1)]));
+						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 				}
 			}

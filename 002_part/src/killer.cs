@@ -137,13 +137,13 @@ public class killer : MonoBehaviour {
 			}
 
 			UnityEngine.Object.Destroy (((UnityEngine.Component)trans).gameObject);
-			Color[] colorArray = ((UnityEngine.Component)this.particle).GetComponent<ParticleAnimator> ().colorAnimation;
+			Color[] colorArray = this.particle.GetComponent<ParticleAnimator> ().colorAnimation;
 			colorArray [0] = Color.white;
 			colorArray [1] = Color.white;
 			colorArray [2] = Color.white;
 			colorArray [3] = Color.white;
 			colorArray [4] = Color.white;
-			((UnityEngine.Component)this.particle).GetComponent<ParticleAnimator> ().colorAnimation = (colorArray);
+			this.particle.GetComponent<ParticleAnimator> ().colorAnimation = (colorArray);
 			GameObject particleExplosion = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.particle, trans.transform.position, trans.transform.rotation) as GameObject;
 		}
 
