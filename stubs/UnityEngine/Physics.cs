@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: box colliders, rigidbodies falling under gravity and resting on
-// what they meet, trigger and collision messages, raycasts, and an axis-aligned orthographic camera
+// what they meet (round against each other, so that they roll off), trigger and collision messages, raycasts, and an axis-aligned orthographic camera
 // with its frustum planes.
 using System;
 using System.Collections.Generic;
@@ -59,9 +59,12 @@ namespace UnityEngine
                 foreach (Collider other in (c.isTrigger ? colliders.Where(o => o.isTrigger) : settled.Concat(colliders.Where(o => o.isTrigger))).ToArray())
                 {
                     Bounds a = c.bounds, b = other.bounds;
+                    bool round = !c.isTrigger && !other.isTrigger && other.GetComponent<Rigidbody>();
+                    Vector3 apart = a.center - b.center;
+                    apart.z = 0;
                     int axis = Enumerable.Range(0, 3).OrderBy(i => Overlap(a, b, i)).First();
-                    float depth = Overlap(a, b, axis);
-                    if (other == c || depth <= 0) continue;
+                    float depth = round ? a.extents.x + b.extents.x - MathF.Sqrt(apart.sqrMagnitude) : Overlap(a, b, axis);
+                    if (other == c || depth <= 0 || Overlap(a, b, 2) <= 0) continue;
                     now.Add((c, other));
                     bool entered = !touching.Contains((c, other));
                     if (other.isTrigger || c.isTrigger)
@@ -71,8 +74,12 @@ namespace UnityEngine
                     }
                     Vector3 push = Vector3.zero, v = body.velocity;
                     push[axis] = a.center[axis] >= b.center[axis] ? depth : -depth;
+                    if (round) push = apart.sqrMagnitude > 0 ? apart * (depth / MathF.Sqrt(apart.sqrMagnitude)) : new Vector3(0, depth, 0);
                     body.position = body.position + push;
-                    if (v[axis] * push[axis] < 0) { v[axis] = 0; body.velocity = v; }
+                    float into = Vector3.Dot(v, push) / push.sqrMagnitude;
+                    if (into < 0) v = v - push * into;
+                    v.x *= 0.9f;
+                    body.velocity = v;
                     if (entered) { c.SendMessage("OnCollisionEnter"); other.SendMessage("OnCollisionEnter"); }
                 }
                 if (!c.isTrigger) settled.Add(c);
