@@ -32,6 +32,7 @@ public abstract class Play : IDisposable
         UnityEngine.Random.seed = 7;
         clickdetecting.destroyed = 0;
         DebugStreamer.messages.Clear();
+        QualatraWeb.KCWeb.Instance.destroyInstance();
         Application.platform = platform;
         Scenes.Register(adUrl ?? "http://127.0.0.1:1/");
         Application.LoadLevel(level);
@@ -56,13 +57,13 @@ public abstract class Play : IDisposable
     protected static void Seconds(float s) => Frames((int)Math.Ceiling(s * 30));
 
     /// <summary>Runs frames, giving the network real time, until the condition holds (at most the given game seconds).</summary>
-    protected static bool Until(Func<bool> condition, float seconds = 30)
+    protected static bool Until(Func<bool> condition, float seconds = 30, int sleepMs = 0)
     {
         for (int i = 0; i < seconds * 30; i++)
         {
             if (condition()) return true;
             Engine.Frame(1 / 30f);
-            if (i % 10 == 0) System.Threading.Thread.Sleep(5);
+            System.Threading.Thread.Sleep(sleepMs);
         }
         return condition();
     }
