@@ -51,20 +51,22 @@ namespace UnityEngine
             Collider[] colliders = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().ToArray();
             var now = new HashSet<(Collider, Collider)>();
             var settled = colliders.Where(c => !c.isTrigger && !c.GetComponent<Rigidbody>()).ToList();
+            Collider[] triggers = colliders.Where(c => c.isTrigger).ToArray();
             foreach (Collider c in colliders.Where(c => c.GetComponent<Rigidbody>()).OrderBy(c => c.transform.position.y))
             {
                 Rigidbody body = c.GetComponent<Rigidbody>();
                 if (body.useGravity) body.velocity = body.velocity + gravity * dt;
                 body.position = body.position + body.velocity * dt;
-                foreach (Collider other in (c.isTrigger ? colliders.Where(o => o.isTrigger) : settled.Concat(colliders.Where(o => o.isTrigger))).ToArray())
+                foreach (Collider other in c.isTrigger ? triggers : settled.Concat(triggers).ToArray())
                 {
+                    if (other == c) continue;
                     Bounds a = c.bounds, b = other.bounds;
                     bool round = !c.isTrigger && !other.isTrigger && other.GetComponent<Rigidbody>();
                     Vector3 apart = a.center - b.center;
                     apart.z = 0;
                     int axis = Enumerable.Range(0, 3).OrderBy(i => Overlap(a, b, i)).First();
                     float depth = round ? a.extents.x + b.extents.x - MathF.Sqrt(apart.sqrMagnitude) : Overlap(a, b, axis);
-                    if (other == c || depth <= 0 || Overlap(a, b, 2) <= 0) continue;
+                    if (depth <= 0 || Overlap(a, b, 2) <= 0) continue;
                     now.Add((c, other));
                     bool entered = !touching.Contains((c, other));
                     if (other.isTrigger || c.isTrigger)
