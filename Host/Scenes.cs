@@ -55,9 +55,9 @@ public static class Scenes
         return cam;
     }
 
-    static GameObject Monsters(string name, float x, float y, IEnumerable<string> clips)
+    static GameObject Monsters(string name, float x, float y, IEnumerable<string> clips, Transform parent = null)
     {
-        GameObject group = Make(name, x, y);
+        GameObject group = Make(name, x, y, parent);
         for (int i = 1; i <= 5; i++)
         {
             var anim = Add<Animation>(Make("mini-mon_" + i + "_animations", x + i, y, group.transform));
@@ -78,7 +78,7 @@ public static class Scenes
     {
         AddScene(0, "intro", () => Intro(adServerUrl, debug));
         AddScene(1, "main", StartScreen);
-        AddScene(2, "menu", Menu);
+        AddScene(2, "menu", () => Menu(debug));
         for (int level = 1; level <= Levels; level++)
         {
             int n = level;
@@ -135,7 +135,7 @@ public static class Scenes
         Add<animateObject>(Monsters("Monsters", -3, -3, new animateObject().arrayAnimationsMain.Cast<string>()));
     }
 
-    static void Menu()
+    static void Menu(bool debug)
     {
         MainCamera();
         var cubes = new Transform[Levels];
@@ -154,6 +154,7 @@ public static class Scenes
             s.cube = cubes;
             s.textures = Enumerable.Range(1, Levels).Select(l => (Texture)Tex("level " + l)).ToArray();
             s.freeLevel = Levels - 1;
+            s.debugOn = debug;
         });
     }
 
@@ -271,7 +272,7 @@ public static class Scenes
         Add<AudioSource>(monster, a => a.clip = Clip("monster", 3));
         Add<Animation>(Make("mini-moving-mon_2_animations", -6, -3, monster.transform)).AddClip(new AnimationClip { length = 2 }, "action_03");
         Add<animObject>(monster);
-        Add<animateObject>(Monsters("Monsters", 5, -4, new animateObject().arrayAnimations.Cast<string>()));
+        Add<animateObject>(Monsters("Monsters", 5, -4, new animateObject().arrayAnimations.Cast<string>(), container.transform));
         GameObject torch = Make("Torch", 7, 2);
         Add<ParticleSystem>(torch);
         Add<Animation>(torch).AddClip(new AnimationClip { length = 1 }, "flicker");

@@ -57,11 +57,12 @@ public class GameTests : Play
     [Fact]
     public void MenuDebugFreesEveryLevel()
     {
-        Start(2);
-        var menu = Find<scenes>("Levels");
-        menu.debugOn = true;
-        menu.Start();
+        Start(2, debug: true);
+        Frames(1);
         Assert.Equal("level 15", Find<Renderer>("Level 15").material.mainTexture.name);
+        Click(GameObject.Find("Level 15").transform.position);
+        Frames(1);
+        Assert.Equal(17, Application.loadedLevel);
     }
 
     [Fact]
@@ -154,9 +155,11 @@ public class GameTests : Play
         Assert.True(GameObject.Find("Next Level").activeSelf);
         Assert.True(GameObject.Find("Win Effect").activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("killredlevel"));
+        Assert.True(MonstersPlay("death_01"));
         int atWin = Balls().Length;
         Seconds(8);
         Assert.InRange(Balls().Length, 0, atWin - 1);
+        Assert.Null(GameObject.Find("mini-mon_1_animations"));
     }
 
     [Fact]
@@ -164,7 +167,9 @@ public class GameTests : Play
     {
         Start(3);
         Find<winLost>("TimeText").testApp = true;
-        Seconds(19);
+        Seconds(16);
+        Assert.True(MonstersPlay("jump_03"));
+        Seconds(3);
         Assert.False(Shown("Win"));
         Assert.True(Shown("Lost"));
         Assert.Equal("lost", Find<GUITexture>("Lost").texture.name);
@@ -198,6 +203,7 @@ public class GameTests : Play
         Assert.True(Until(() => k.lives == 2, 120));
         Assert.True(Shown("Lives 2") && !Shown("Lives 3"));
         Assert.True(Until(() => k.lives == 0, 60));
+        Assert.True(MonstersPlay("jump_03"));
         Assert.True(Shown("Lives 0") && !Shown("Lives 1"));
         Assert.False(Camera.main.GetComponent<clickdetecting>().enabled);
         Seconds(4);

@@ -26,7 +26,7 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>Builds the scenes and loads one; the ad server, unless started, refuses connections.</summary>
-    protected void Start(int level, RuntimePlatform platform = RuntimePlatform.Android, string adUrl = null)
+    protected void Start(int level, RuntimePlatform platform = RuntimePlatform.Android, string adUrl = null, bool debug = false)
     {
         Engine.Reset();
         UnityEngine.Random.seed = 7;
@@ -34,7 +34,7 @@ public abstract class Play : IDisposable
         DebugStreamer.messages.Clear();
         QualatraWeb.KCWeb.Instance.destroyInstance();
         Application.platform = platform;
-        Scenes.Register(adUrl ?? "http://127.0.0.1:1/");
+        Scenes.Register(adUrl ?? "http://127.0.0.1:1/", debug);
         Application.LoadLevel(level);
         Frames(1);
     }
@@ -93,7 +93,9 @@ public abstract class Play : IDisposable
         Frames(1);
     }
 
-    protected static Transform[] Balls() => GameObject.Find("Container").transform.Cast<Transform>().ToArray();
+    protected static Transform[] Balls() => GameObject.Find("Container").transform.Cast<Transform>().Where(t => t.GetComponent<Rigidbody>()).ToArray();
+
+    protected static bool MonstersPlay(string clip) => Enumerable.Range(1, 5).All(i => Find<Animation>($"mini-mon_{i}_animations").IsPlaying(clip));
 
     /// <summary>The balls that a click on this one clears: same-coloured neighbours, neighbour by neighbour.</summary>
     protected static List<Transform> Group(Transform ball)
