@@ -108,7 +108,6 @@ public static class Scenes
         Add<QualatraAdxAdapter>(Make("AdxBanner", 0, 0, ads.transform), a => { a.adUnitIdAndroid = "adx-android-banner"; a.adUnitIdIOS = "adx-ios-banner"; });
         Add<QualatraAdsManager>(ads, m =>
         {
-            m.priorityAdsProviderNameArray = new[] { "AdMob", "Qualatra", "Inmobi", "Smaato", "iAd", "Microsoft", "ADX" };
             m.priorityAdsProviderCodeArray = new[] { 1, 2, 3, 4, 5, 6, 7 };
             m.dontShowBannerOnLevel = new List<int> { 0 };
             m.myCheckUrl = adServerUrl;
@@ -220,6 +219,7 @@ public static class Scenes
             c.score100 = Mat("100", Color.white); c.score150 = Mat("150", Color.white); c.score300 = Mat("300", Color.white);
             c.score500 = Mat("500", Color.white); c.score2x = Mat("2x", Color.white); c.score3x = Mat("3x", Color.white);
             c.score4x = Mat("4x", Color.white); c.score5x = Mat("5x", Color.white);
+            foreach (var sound in typeof(clickdetecting).GetFields().Where(f => f.FieldType == typeof(AudioClip))) sound.SetValue(c, Clip(sound.Name));
         });
         Add<onMouseDown>(cam);
         Add<frustum>(cam);

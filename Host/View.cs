@@ -1,5 +1,6 @@
 // What is on the screen now, as text: the level, the GUI drawn, the texts and pictures shown, what
-// can be clicked and where, the banner shown and the saved progress.
+// can be clicked and where (in the pixels that click and touch take), the banner shown, the sounds
+// started since the last look and the saved progress.
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -40,6 +41,8 @@ public static class View
                 s.AppendLine($"  {c.name} {(texture ? texture.name : "")} at {p.x:0} {p.y:0}");
             }
         s.AppendLine("  Banner: " + Banner());
+        s.AppendLine("  Sounds: " + string.Join(", ", Engine.Played.DefaultIfEmpty("none")));
+        Engine.Played.Clear();
         s.AppendLine($"  PlayerPrefs: killredlevel={PlayerPrefs.GetInt("killredlevel")}, Status Start={PlayerPrefs.GetInt("Status Start")}");
         return s.ToString();
     }

@@ -100,12 +100,16 @@ public class AdsTests : Play
         Banner("AdMobBanner Android IOS");
         ClickGui(295, 291);
         Assert.True(Manager.testNoNetwork);
+        Frames(1);
+        Assert.Equal(1, Application.loadedLevel);
         Banner("QualatraHouseAd");
         ClickGui(295, 291);
         Assert.False(Manager.testNoNetwork);
         ClickGui(425, 751);
         Assert.False(Manager.activateAdmob);
         Assert.Contains("Admob DEactivated", log.ToString());
+        ClickGui(425, 951);
+        Assert.False(Manager.activateAdx);
         ClickGui(425, 891);
         Assert.True(Manager.activateAdx);
         Assert.Contains(Engine.Drawn, d => d.StartsWith("Label \"KAM - "));

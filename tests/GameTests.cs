@@ -26,9 +26,12 @@ public class GameTests : Play
         Engine.Touch(960, 324);
         Frames(1);
         Assert.Equal("Start over", Find<GUITexture>("Start").texture.name);
-        GameObject.Find("Start").SendMessage("FingerExit");
+        Engine.Touch(960, 700);
+        Frames(2);
         Assert.Equal("Start", Find<GUITexture>("Start").texture.name);
-        Frames(1);
+        Assert.Equal(1, Application.loadedLevel);
+        Engine.Lift();
+        Frames(2);
         Assert.Equal(2, Application.loadedLevel);
     }
 
@@ -91,6 +94,8 @@ public class GameTests : Play
         Assert.All(group, b => Assert.False(b));
         int[] table = { 0, 0, 0, 30, 50, 100, 150, 150, 300, 300, 500 };
         Assert.Equal(table[System.Math.Min(group.Count, 10)] + "/1000", Text("ScoreText"));
+        Assert.Contains("crackSound", Engine.Played);
+        Assert.Contains(Engine.Played, p => p.StartsWith("winSound"));
     }
 
     [Fact]
@@ -108,6 +113,7 @@ public class GameTests : Play
         Assert.Equal(new[] { "30/1000", "50/1000", "100/1000", "150/1000", "150/1000", "300/1000", "300/1000", "500/1000", "500/1000" },
             new[] { 3, 4, 5, 6, 7, 8, 9, 10, 14 }.Select(Score));
         Assert.Equal(new[] { "30/1000", "60/1000", "90/1000", "120/1000", "150/1000", "50/1000" }, new[] { 3, 3, 3, 3, 3, 4 }.Select(Score));
+        Assert.Contains("comboSound3", Engine.Played);
     }
 
     [Fact]
@@ -122,6 +128,7 @@ public class GameTests : Play
         Click(lone[0].position);
         Assert.Equal("20/1000", Text("ScoreText"));
         Assert.True(lone[0].FindChild("Wrong touch").gameObject.activeSelf);
+        Assert.Contains("wrongSound", Engine.Played);
         Click(lone[1].position);
         Assert.Equal("0/1000", Text("ScoreText"));
         Seconds(1);
@@ -175,6 +182,7 @@ public class GameTests : Play
         Assert.Equal("lost", Find<GUITexture>("Lost").texture.name);
         Assert.True(GameObject.Find("Restart").activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("killredlevel"));
+        Assert.Contains(Engine.Played, p => p.StartsWith("lost"));
     }
 
     [Theory]
@@ -296,6 +304,7 @@ public class GameTests : Play
 
         var explosion = (GameObject)Object.Instantiate(Find<winLost>("TimeText").explosion, Vector3.zero, Quaternion.identity);
         Seconds(0.3f);
+        Assert.Contains(Engine.Played, p => p.StartsWith("explosion"));
         Assert.InRange(explosion.GetComponent<Renderer>().material.color.a, 0.2f, 0.6f);
         Seconds(0.3f);
         Assert.False(explosion);

@@ -79,11 +79,11 @@ public abstract class Play : IDisposable
         Frames(1);
     }
 
-    /// <summary>Clicks a point of the 1920x1080 GUI layout (from the top left).</summary>
+    /// <summary>Clicks a point of the 1920x1080 GUI layout (from the top left): the press, then the release.</summary>
     protected static void ClickGui(float x, float y)
     {
         Engine.Click(x * Screen.width / 1920, Screen.height - y * Screen.height / 1080);
-        Frames(1);
+        Frames(2);
     }
 
     protected static void Key(KeyCode key)

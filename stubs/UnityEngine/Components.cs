@@ -151,7 +151,7 @@ namespace UnityEngine
         public float length;
     }
 
-    /// <summary>Plays its clip for the clip's length, or for ever when looping.</summary>
+    /// <summary>Plays its clip for the clip's length, or for ever when looping; what it starts is noted in Engine.Played.</summary>
     public class AudioSource : Behaviour
     {
         float startedAt = -1;
@@ -159,9 +159,14 @@ namespace UnityEngine
         public float volume = 1;
         public bool loop;
 
-        public void Play() => startedAt = Time.realtimeSinceStartup;
+        public void Play()
+        {
+            startedAt = Time.realtimeSinceStartup;
+            if (clip) Engine.Played.Add(clip.name);
+        }
+
         public void Stop() => startedAt = -1;
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1) { }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1) { if (oneShot) Engine.Played.Add(oneShot.name); }
         public bool isPlaying => startedAt >= 0 && clip != null && (loop || Time.realtimeSinceStartup - startedAt < clip.length);
     }
 

@@ -25,6 +25,9 @@ namespace UnityEngine
         /// <summary>The GUI buttons and labels drawn in the last frame.</summary>
         public static readonly List<string> Drawn = new List<string>();
 
+        /// <summary>The clips that audio sources started, for whoever reads and clears the list.</summary>
+        public static readonly List<string> Played = new List<string>();
+
         public static void AddScene(int index, string name, Action build) => scenes[index] = (name, build);
 
         /// <summary>Takes an object and its children out of the scene: a prefab that Instantiate clones.</summary>
@@ -41,7 +44,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, coroutine, saved pref, input and the clock.</summary>
         public static void Reset()
         {
-            objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); pendingInput.Clear(); Drawn.Clear();
+            objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); pendingInput.Clear(); Drawn.Clear(); Played.Clear();
             PlayerPrefs.values.Clear();
             Input.Clear();
             pendingLevel = -1; frameCount = 0;
@@ -49,8 +52,11 @@ namespace UnityEngine
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
-        public static void Click(float x, float y) => pendingInput.Add(() => Input.Press(x, y, false));
+        /// <summary>A mouse click: pressed in the next frame, released in the frame after.</summary>
+        public static void Click(float x, float y) => pendingInput.Add(() => { Input.Press(x, y, false); pendingInput.Add(Input.Release); });
+        /// <summary>Puts a finger down, or moves the finger that is down; it stays down until lifted.</summary>
         public static void Touch(float x, float y) => pendingInput.Add(() => Input.Press(x, y, true));
+        public static void Lift() => pendingInput.Add(Input.Release);
         public static void Press(KeyCode key) => pendingInput.Add(() => Input.held.Add(key));
         public static void Release(KeyCode key) => pendingInput.Add(() => { Input.held.Remove(key); Input.up.Add(key); });
 
@@ -61,8 +67,9 @@ namespace UnityEngine
             Time.realtimeSinceStartup += seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (Action a in pendingInput) a();
+            Action[] input = pendingInput.ToArray();
             pendingInput.Clear();
+            foreach (Action a in input) a();
             Input.FingerMessages();
 
             foreach (Behaviour b in Behaviours().Where(b => !b.started))
@@ -79,10 +86,10 @@ namespace UnityEngine
             Drawn.Clear();
             foreach (Behaviour b in Behaviours())
             {
-                GUI.matrix = Matrix4x4.identity;
-                GUI.color = Color.white;
+                GUI.Begin(b);
                 Call(b, "OnGUI");
             }
+            GUI.End();
             Resume(true);
             DestroyQueued();
             Input.EndFrame();
@@ -167,7 +174,6 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); more = false; }
             if (!more) { co.done = true; return; }
             object y = co.routine.Current;
-            if (y is IEnumerator nested) y = Start(co.owner, nested);
             co.waitFor = y is WaitForSeconds w ? (object)(Time.time + w.seconds) : y;
             co.frame = frameCount;
         }
@@ -180,7 +186,6 @@ namespace UnityEngine
             {
                 WaitForEndOfFrame _ => false,
                 float at => Time.time >= at,
-                Coroutine other => other.done,
                 _ => true,
             })).ToArray();
             foreach (Coroutine co in ready) Step(co);
@@ -242,8 +247,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1920;
-        public static int height { get; set; } = 1080;
+        public static int width { get; } = 1920;
+        public static int height { get; } = 1080;
         public static int sleepTimeout { get; set; }
     }
 

@@ -42,8 +42,6 @@ namespace UnityEngine
             GameObject go = target as GameObject ?? ((Component)target).gameObject;
             go.transform.root.gameObject.keep = true;
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -161,7 +159,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (awake && gameObject.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
+                if (value && awake && gameObject.activeInHierarchy) Engine.Call(this, "OnEnable");
             }
         }
     }
@@ -233,11 +231,9 @@ namespace UnityEngine
         internal int frame;
     }
 
-    public class YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;

@@ -33,7 +33,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool useGravity = true;
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
     }
@@ -55,13 +54,12 @@ namespace UnityEngine
             foreach (Collider c in colliders.Where(c => c.GetComponent<Rigidbody>()).OrderBy(c => c.transform.position.y))
             {
                 Rigidbody body = c.GetComponent<Rigidbody>();
-                if (body.useGravity) body.velocity = body.velocity + gravity * dt;
+                body.velocity = body.velocity + gravity * dt;
                 body.position = body.position + body.velocity * dt;
-                foreach (Collider other in c.isTrigger ? triggers : settled.Concat(triggers).ToArray())
+                foreach (Collider other in settled.Concat(triggers).ToArray())
                 {
-                    if (other == c) continue;
                     Bounds a = c.bounds, b = other.bounds;
-                    bool round = !c.isTrigger && !other.isTrigger && other.GetComponent<Rigidbody>();
+                    bool round = !other.isTrigger && other.GetComponent<Rigidbody>();
                     Vector3 apart = a.center - b.center;
                     apart.z = 0;
                     int axis = Enumerable.Range(0, 3).OrderBy(i => Overlap(a, b, i)).First();
@@ -69,7 +67,7 @@ namespace UnityEngine
                     if (depth <= 0 || Overlap(a, b, 2) <= 0) continue;
                     now.Add((c, other));
                     bool entered = !touching.Contains((c, other));
-                    if (other.isTrigger || c.isTrigger)
+                    if (other.isTrigger)
                     {
                         if (entered) { other.SendMessage("OnTriggerEnter", c); c.SendMessage("OnTriggerEnter", other); }
                         continue;
@@ -84,7 +82,7 @@ namespace UnityEngine
                     body.velocity = v;
                     if (entered) { c.SendMessage("OnCollisionEnter"); other.SendMessage("OnCollisionEnter"); }
                 }
-                if (!c.isTrigger) settled.Add(c);
+                settled.Add(c);
             }
             touching = now;
         }
