@@ -41,7 +41,7 @@ public class AdsTests : Play
         Manager.activateAdmob = Manager.activateQualatra = Manager.activateAdx = false;
         Manager.deactivateAds();
         Manager.activateAds();
-        Assert.True(Until(() => log.ToString().Split("Show FIRST banner").Length > 2, 60));
+        Assert.True(Until(() => log.ToString().Split("Show FIRST banner").Length > 2, 60, 3));
         Assert.DoesNotContain("Exception", log.ToString());
     }
 
