@@ -216,7 +216,7 @@ public static class Scenes
             c.scoreParticle = score;
             c.scoreParticleX = scoreX;
             c.score10 = Mat("-50", Color.white); c.score30 = Mat("30", Color.white); c.score50 = Mat("50", Color.white);
-            c.score100 = Mat("100", Color.white); c.score150 = Mat("150", Color.white); c.score300 = Mat("300", Color.white);
+            c.score100 = Mat("100", Color.white); c.score150 = Mat("150", Color.white); c.score200 = Mat("200", Color.white); c.score300 = Mat("300", Color.white);
             c.score500 = Mat("500", Color.white); c.score2x = Mat("2x", Color.white); c.score3x = Mat("3x", Color.white);
             c.score4x = Mat("4x", Color.white); c.score5x = Mat("5x", Color.white);
             foreach (var sound in typeof(clickdetecting).GetFields().Where(f => f.FieldType == typeof(AudioClip))) sound.SetValue(c, Clip(sound.Name));

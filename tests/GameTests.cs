@@ -79,10 +79,12 @@ public class GameTests : Play
         Assert.Equal(0.8f * (1920f / 1080) / 1.8f, balls[0].localScale.x, 3);
     }
 
-    [Fact]
-    public void ClickOnAGroupClearsItBallByBallAndScoresBySize()
+    [Theory]
+    [InlineData(1920, 1080)]
+    [InlineData(1080, 1920)]
+    public void ClickOnAGroupClearsItBallByBallAndScoresBySize(int width, int height)
     {
-        Start(3);
+        Start(3, width: width, height: height);
         bool Resting(Transform b) => Group(b).Count >= 3 && Group(b).All(g => g.position.y < 2);
         Assert.True(Until(() => Balls().Any(Resting), 60));
         Find<instantiate>("Container").enabled = false;
@@ -92,7 +94,7 @@ public class GameTests : Play
         Click(ball.position);
         Seconds(1);
         Assert.All(group, b => Assert.False(b));
-        int[] table = { 0, 0, 0, 30, 50, 100, 150, 150, 300, 300, 500 };
+        int[] table = { 0, 0, 0, 30, 50, 100, 150, 200, 300, 300, 500 };
         Assert.Equal(table[System.Math.Min(group.Count, 10)] + "/1000", Text("ScoreText"));
         Assert.Contains("crackSound", Engine.Played);
         Assert.Contains(Engine.Played, p => p.StartsWith("winSound"));
@@ -110,7 +112,7 @@ public class GameTests : Play
             Seconds(0.3f);
             return Text("ScoreText");
         }
-        Assert.Equal(new[] { "30/1000", "50/1000", "100/1000", "150/1000", "150/1000", "300/1000", "300/1000", "500/1000", "500/1000" },
+        Assert.Equal(new[] { "30/1000", "50/1000", "100/1000", "150/1000", "200/1000", "300/1000", "300/1000", "500/1000", "500/1000" },
             new[] { 3, 4, 5, 6, 7, 8, 9, 10, 14 }.Select(Score));
         Assert.Equal(new[] { "30/1000", "60/1000", "90/1000", "120/1000", "150/1000", "50/1000" }, new[] { 3, 3, 3, 3, 3, 4 }.Select(Score));
         Assert.Contains("comboSound3", Engine.Played);
@@ -163,10 +165,9 @@ public class GameTests : Play
         Assert.True(GameObject.Find("Win Effect").activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("killredlevel"));
         Assert.True(MonstersPlay("death_01"));
-        int atWin = Balls().Length;
-        Seconds(8);
-        Assert.InRange(Balls().Length, 0, atWin - 1);
-        Assert.Null(GameObject.Find("mini-mon_1_animations"));
+        int children = GameObject.Find("Container").transform.childCount;
+        Seconds(4 + 1.5f * children);
+        Assert.Equal(0, GameObject.Find("Container").transform.childCount);
     }
 
     [Fact]
@@ -176,7 +177,9 @@ public class GameTests : Play
         Find<winLost>("TimeText").testApp = true;
         Seconds(16);
         Assert.True(MonstersPlay("jump_03"));
-        Seconds(3);
+        Seconds(2.5f);
+        Assert.Single(Object.FindObjectsOfType(typeof(ParticleAnimator)), p => p.name == "Particle(Clone)");
+        Seconds(0.5f);
         Assert.False(Shown("Win"));
         Assert.True(Shown("Lost"));
         Assert.Equal("lost", Find<GUITexture>("Lost").texture.name);
@@ -211,6 +214,8 @@ public class GameTests : Play
         Assert.True(Until(() => k.lives == 2, 120));
         Assert.True(Shown("Lives 2") && !Shown("Lives 3"));
         Assert.True(Until(() => k.lives == 0, 60));
+        Balls()[0].GetComponent<Rigidbody>().position = k.transform.position;
+        Frames(2);
         Assert.True(MonstersPlay("jump_03"));
         Assert.True(Shown("Lives 0") && !Shown("Lives 1"));
         Assert.False(Camera.main.GetComponent<clickdetecting>().enabled);
@@ -218,6 +223,7 @@ public class GameTests : Play
         Assert.True(Shown("Lost"));
         Assert.True(GameObject.Find("Back To Menu").activeSelf && GameObject.Find("Restart").activeSelf);
         Assert.Empty(Balls());
+        Assert.Single(Engine.Played, p => p == "glass");
     }
 
     [Fact]
@@ -284,6 +290,10 @@ public class GameTests : Play
         ball.GetComponent<Rigidbody>().position = ball.position + new Vector3(0, 2, 3);
         Assert.Equal(0.4f, Landed());
         Assert.Equal(0, ball.position.z);
+        ball.GetComponent<Rigidbody>().rotation = Quaternion.Euler(30, 40, 50);
+        Frames(1);
+        Quaternion r = ball.GetComponent<Rigidbody>().rotation, expected = Quaternion.Euler(30, 40, 0);
+        Assert.Equal(new[] { expected.x, expected.y, expected.z, expected.w }, new[] { r.x, r.y, r.z, r.w }, (a, b) => System.Math.Abs(a - b) < 1e-4f);
     }
 
     [Fact]
@@ -343,5 +353,9 @@ public class GameTests : Play
             played.UnionWith(new[] { "walk_01", "run_01", "action_04" }.Where(anim.IsPlaying));
         }
         Assert.Equal(3, played.Count);
+
+        Start(1);
+        Seconds(10);
+        Assert.InRange(Find<Animation>("mini-mon_1_animations").Cast<AnimationState>().Count(s => s.name.EndsWith("Queued Clone")), 0, 1);
     }
 }

@@ -26,9 +26,10 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>Builds the scenes and loads one; the ad server, unless started, refuses connections.</summary>
-    protected void Start(int level, RuntimePlatform platform = RuntimePlatform.Android, string adUrl = null, bool debug = false)
+    protected void Start(int level, RuntimePlatform platform = RuntimePlatform.Android, string adUrl = null, bool debug = false, int width = 1920, int height = 1080)
     {
         Engine.Reset();
+        Screen.SetResolution(width, height, true);
         UnityEngine.Random.seed = 7;
         clickdetecting.destroyed = 0;
         DebugStreamer.messages.Clear();

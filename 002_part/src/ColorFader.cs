@@ -41,9 +41,12 @@ public class ColorFader : MonoBehaviour
 		}
 		
 		// Checking the flag as well means a material that starts near zero fades in first and does
-		// not load at once.
+		// not load at once. The load is started once; the fader then stops.
 		if (GetComponent<Renderer>().material.color.a <= 0.01f)
 			if (disappear == false)
+			{
 				Application.LoadLevelAsync(1);
+				enabled = false;
+			}
 	}
 }

@@ -43,8 +43,8 @@ public class GUITexturePlacingFire : MonoBehaviour
 		xdistance = sWidth / xdistancefact;
 		ydistance = sHeigth / ydistancefact;
 		// for compensation reletive scaling of position
-		guiRatioy = sWidth / 1920;
-		guiRatiox = sHeigth / 1080;
+		guiRatiox = sWidth / 1920;
+		guiRatioy = sHeigth / 1080;
 		GuiScale = new Vector3( guiRatiox, guiRatioy, 1);
 		// ----------------
 		// Position

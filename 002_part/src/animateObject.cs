@@ -81,13 +81,13 @@ public class animateObject : MonoBehaviour
 					{
 						// While idling or in T-pose, the monster cross-fades over 0.3 s into a
 						// random clip and queues one more. In any other state, it queues one more
-						// clip to start after the current one ends.
+						// clip once the current and queued ones have ended.
 						if (((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_01") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_02") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_03") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_04") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("T-pose"))
 						{
 							((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), 0.3f);
 							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
 						}
-						else
+						else if (! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
 						{
 							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
 						}

@@ -29,9 +29,9 @@ public class chack : MonoBehaviour
 		// Scale the ball distance based on screen size.
 		int screenWidth = Screen.width;
 		int screenHeight = Screen.height;
-		// Integer division: 1920x1080 gives 1, but a portrait screen gives 0, and then no distance
-		// can pass the test below.
+		// Integer division: 1920x1080 gives 1; a portrait screen, which gives 0, counts as 1.
 		int aspect = screenWidth / screenHeight;
+		if (aspect < 1) aspect = 1;
 		
 		// The balls to check are the children of the object named "Container".
 		GameObject go = GameObject.Find("Container") as GameObject;

@@ -180,9 +180,9 @@ public class clickdetecting : MonoBehaviour
 		else if(destroyed == 7)
         {
 			GameObject score5 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
-			score5.GetComponent<Renderer>().material = score150;
+			score5.GetComponent<Renderer>().material = score200;
 			score5.GetComponent<Renderer>().material.color = color;
-			scorePoints = 150;
+			scorePoints = 200;
 			scoreText.text = string.Empty + (counterScore + scorePoints) + "/" + maxLevelScore;
 			comboSound = comboSound7;
 		}

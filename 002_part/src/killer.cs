@@ -67,6 +67,7 @@ public class killer : MonoBehaviour {
 						((UnityEngine.Behaviour)((UnityEngine.Component)this.lives1.transform).GetComponent<GUITexture> ()).enabled = (true);
 					} else {
 						if (!this.restart.activeSelf) {
+							killer.enable = false;
 							((UnityEngine.Behaviour)((UnityEngine.Component)this.lives3.transform).GetComponent<GUITexture> ()).enabled = (false);
 							((UnityEngine.Behaviour)((UnityEngine.Component)this.lives2.transform).GetComponent<GUITexture> ()).enabled = (false);
 							((UnityEngine.Behaviour)((UnityEngine.Component)this.lives1.transform).GetComponent<GUITexture> ()).enabled = (false);
@@ -133,7 +134,7 @@ public class killer : MonoBehaviour {
 	{
 		foreach (Transform trans in this.container.transform) {
 			if (explosion) {
-				this.explosion = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.explosion, trans.transform.position, trans.transform.rotation));
+				GameObject explosionInstance = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.explosion, trans.transform.position, trans.transform.rotation));
 			}
 
 			UnityEngine.Object.Destroy (((UnityEngine.Component)trans).gameObject);

@@ -148,6 +148,7 @@ public class winLost : MonoBehaviour
 			container.GetComponent<instantiate>().enabled = false;
 		}
 		if(levelTimer-roundedRT == 0 && counterScore < maxLevelScore && !startAnimation){
+			startAnimation = true;
 			killer.enable=false;
 			Camera.main.GetComponent<clickdetecting>().enabled = false;
 			if(!playOnce)
@@ -221,9 +222,10 @@ public class winLost : MonoBehaviour
 	}
 	
 	public IEnumerator Destroying(){
-		foreach (Transform child in container.transform) {
+		while (container.transform.childCount > 0) {
+			Transform child = container.transform.GetChild(0);
 			if(explosion) {
-				explosion = Instantiate(explosion, child.transform.position, child.transform.rotation) as GameObject;
+				GameObject explosionInstance = Instantiate(explosion, child.transform.position, child.transform.rotation) as GameObject;
 			}
 			Destroy(child.gameObject);
 			Color[] modifiedColors = this.particle.GetComponent<ParticleAnimator>().colorAnimation;

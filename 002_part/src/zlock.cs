@@ -4,7 +4,7 @@ public class zlock : MonoBehaviour {
 	public void FixedUpdate(){
 		GetComponent<Rigidbody>().position = new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, 0);
 		Quaternion rotation = GetComponent<Rigidbody>().rotation;
-		rotation.z = (0);
+		rotation = Quaternion.Euler(rotation.eulerAngles.x, rotation.eulerAngles.y, 0);
 		GetComponent<Rigidbody>().rotation = rotation;
 	}
 

@@ -134,7 +134,8 @@ namespace UnityEngine
 
         public bool isPlaying { get { Advance(); return current != null; } }
 
-        public IEnumerator GetEnumerator() => states.Values.ToArray().GetEnumerator();
+        /// <summary>The clips' states, then a clone for each queued clip, as Unity lists them.</summary>
+        public IEnumerator GetEnumerator() => states.Values.Concat(queue.Select(n => new AnimationState { name = n + " - Queued Clone" })).ToArray().GetEnumerator();
 
         internal override Component Copy()
         {

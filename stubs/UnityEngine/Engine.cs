@@ -49,6 +49,7 @@ namespace UnityEngine
             Input.Clear();
             pendingLevel = -1; frameCount = 0;
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
+            Screen.SetResolution(1920, 1080, true);
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
@@ -247,8 +248,9 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; } = 1920;
-        public static int height { get; } = 1080;
+        public static int width { get; private set; } = 1920;
+        public static int height { get; private set; } = 1080;
+        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
         public static int sleepTimeout { get; set; }
     }
 

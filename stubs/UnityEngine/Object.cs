@@ -219,7 +219,14 @@ namespace UnityEngine
 
         public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
 
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+
+        /// <summary>Walks the children by index, as Unity does: a child that goes meanwhile shifts the rest down.</summary>
+        public IEnumerator GetEnumerator()
+        {
+            for (int i = 0; i < children.Count; i++) yield return children[i];
+        }
     }
 
     public class Coroutine
