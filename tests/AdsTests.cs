@@ -33,6 +33,15 @@ public class AdsTests : Play
     }
 
     [Fact]
+    public void AListWithoutCodesFallsBackToThePlatformOrder()
+    {
+        StartAds(AdServer("admob&adx=seven"));
+        Banner("AdMobBanner Android IOS");
+        Assert.Contains("checkAds(localAdsPriorityList[0]) ==> 1", log.ToString());
+        Assert.DoesNotContain("Exception", log.ToString());
+    }
+
+    [Fact]
     public void WithoutTheServerThePlatformOrderServesAndRestartsAtTheEnd()
     {
         StartAds(null, RuntimePlatform.IPhonePlayer);
@@ -139,9 +148,11 @@ public class AdsTests : Play
         Assert.Equal(2, shown);
 
         Start(0, RuntimePlatform.WindowsEditor);
+        string shownWith = null;
+        adapter.displayAdsEvent = a => shownWith = ((QualatraWindowsPhoneAdapter)a).wpAdUnitId;
         adapter = (QualatraWindowsPhoneAdapter)Object.Instantiate(adapter, Vector3.zero, Quaternion.identity);
         Frames(1);
-        Assert.Equal(("10043000", 480), (adapter.wpAdUnitId, adapter.width));
+        Assert.Equal(("10043000", 480, "10043000"), (adapter.wpAdUnitId, adapter.width, shownWith));
         adapter.ShowAd();
         Assert.Equal("adNotOK", adapter.CheckAd());
     }

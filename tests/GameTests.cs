@@ -311,6 +311,7 @@ public class GameTests : Play
         Assert.True(Find<ParticleSystem>("Torch").isPlaying);
         Seconds(0.6f);
         Assert.Equal(4, Find<Light>("Torch").range);
+        Assert.True(Until(() => !Find<ParticleSystem>("Torch").isPlaying, 2));
 
         var explosion = (GameObject)Object.Instantiate(Find<winLost>("TimeText").explosion, Vector3.zero, Quaternion.identity);
         Seconds(0.3f);
@@ -321,7 +322,7 @@ public class GameTests : Play
 
         Find<winLost>("TimeText").winEffect.SetActive(true);
         Seconds(0.5f);
-        Assert.Equal(Time.time, Find<Renderer>("Glow").material.GetColor("_TintColor").a, 2);
+        Assert.Equal(Time.time / 5.1f, Find<Renderer>("Glow").material.GetColor("_TintColor").a, 2);
         Assert.True(Until(() => Find<Renderer>("Alien").material.mainTexture.name == "closed eyes", 120));
     }
 

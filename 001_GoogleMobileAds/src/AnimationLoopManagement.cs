@@ -4,6 +4,7 @@ using System.Collections;
 public class AnimationLoopManagement : MonoBehaviour {
 
     private float Counter = 0;
+    private int lastStep = -1;
     public bool LightOn = false;
     public bool ParticleSystemOff = true;
     public int SecondsInterval = 20;
@@ -14,7 +15,10 @@ public class AnimationLoopManagement : MonoBehaviour {
     void Update () {
 
         Counter += 10 * Time.deltaTime;
-        int nextLoop = (int)Counter % SecondsInterval;
+        // Once for each step of the counter, however many frames it lasts.
+        if ((int)Counter == lastStep) return;
+        lastStep = (int)Counter;
+        int nextLoop = lastStep % SecondsInterval;
 
         if (nextLoop == 0) {
             if (ParticleSystemOff == false)
@@ -32,7 +36,7 @@ public class AnimationLoopManagement : MonoBehaviour {
                 StartCoroutine(LightOnOff());
             }
         }
-        else if (nextLoop == SecondsInterval)
+        else if (nextLoop == SecondsInterval - 1)
         {
             // Particle System
             if (ParticleSystemOff == false)

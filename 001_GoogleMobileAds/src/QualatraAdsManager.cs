@@ -164,9 +164,10 @@ public class QualatraAdsManager : MonoBehaviour
             foreach (string parameter in tempArray)
             {
                 string[] parameterSplit = parameter.Split('=');
-                if (parameterSplit[0] != string.Empty)
+                int providerCode;
+                if (parameterSplit[0] != string.Empty && parameterSplit.Length > 1 && int.TryParse(parameterSplit[1], out providerCode))
                 {
-                    localAdsPriorityList.Add(Convert.ToInt32(parameterSplit[1]));
+                    localAdsPriorityList.Add(providerCode);
                 }
                 ii++;
             }
@@ -376,7 +377,7 @@ public class QualatraAdsManager : MonoBehaviour
                 }
                 if (result == "adNotOK" && giveTheAdSomeTime == 0f)
                 {
-                    giveTheAdSomeTime = Time.realtimeSinceStartup + 5f;
+                    giveTheAdSomeTime = Time.time + 5f;
                 }
                 if (result == "adNotOK" && giveTheAdSomeTime < Time.time || result == "OSnotSupported" || result == "error" || result == string.Empty) //wait some seconds till get the Ad first before removing it.
                 {

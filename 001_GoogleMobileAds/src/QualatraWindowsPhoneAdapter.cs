@@ -83,10 +83,6 @@ public class QualatraWindowsPhoneAdapter : MonoBehaviour {
                     if (adAlignement == placementEnum.right) { alignement = "right"; }
             if (DebugOn) { Debug.Log("KCWPHA - alignment: "+ alignement); }
 
-        // Create ad.
-        if (displayAdsEvent != null) {displayAdsEvent(this); }
-
-
         if (DebugOn) { Debug.Log("KCWPHA - start with windows banner - 1"); }
 
         if (wpAdUnitIdPhone == string.Empty)
@@ -133,6 +129,9 @@ public class QualatraWindowsPhoneAdapter : MonoBehaviour {
             wpApplicationId = "d25517cb-12d4-4699-8bdc-52040c712cab";
             wpAdUnitId = "10043000";
         }
+
+        // Create ad.
+        if (displayAdsEvent != null) {displayAdsEvent(this); }
 
         if (DebugOn) { Debug.Log("KCWPHA - start with windows banner - End Start()"); }
     }
@@ -243,14 +242,14 @@ public class QualatraWindowsPhoneAdapter : MonoBehaviour {
 
 	  if(Input.GetKey(KeyCode.A)) {
             Debug.Log("display ad" + fingerCount);
-                displayAdsEvent(this);}
+                if (displayAdsEvent != null) { displayAdsEvent(this); }}
 
 	   if(Input.GetKey(KeyCode.Q)) { Debug.Log("hide ad" + fingerCount+  hideAdsEvent);
-            hideAdsEvent(this); }
+            if (hideAdsEvent != null) { hideAdsEvent(this); }}
 
 	   if(Input.GetKey(KeyCode.C)) {
             Debug.Log("create ad" + fingerCount);
-                setIdEvent(this);}
+                if (setIdEvent != null) { setIdEvent(this); }}
 
         if (Input.GetKey(KeyCode.UpArrow)) { alignement = "top";
             if (changeAlignementEvent != null) { changeAlignementEvent(this); }}

@@ -16,7 +16,7 @@ public class TouchGUITexture : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor){
+		if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.LinuxPlayer || Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor){
 			if (Input.GetMouseButtonDown(0)){
 				if (GetComponent<GUITexture>().HitTest(Input.mousePosition)){
 					Destroy(main.gameObject);

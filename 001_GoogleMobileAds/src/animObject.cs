@@ -83,7 +83,8 @@ public class animObject : MonoBehaviour {
         
         // Animation weiterspielen nur nach einer Sekunde nachdem animation aus view
         yield return new WaitForSeconds(1);
-        gameObject.transform.GetComponent<Animation>().enabled = false;
+        if (!monsterIsVisible)
+            gameObject.transform.GetComponent<Animation>().enabled = false;
 
         yield return new WaitForSeconds(10);
     }

@@ -20,8 +20,8 @@ public class pulsingLight : MonoBehaviour {
 
 			// Color wird von vorherigem Color qeussagt
 			color = r.material.GetColor ("_TintColor");
-			//Alpha-Channel wird mit dem errechneten Wert aus time neu geschrieben.
-			color.a = Mathf.PingPong (Time.time, duration);
+			//Alpha-Channel wird mit dem errechneten Wert aus time neu geschrieben (0 bis 1).
+			color.a = Mathf.PingPong (Time.time, duration) / duration;
 			//Color setzen.
 			r.material.SetColor ("_TintColor", color);
 		}
