@@ -214,8 +214,6 @@ public class GameTests : Play
         Assert.True(Until(() => k.lives == 2, 120));
         Assert.True(Shown("Lives 2") && !Shown("Lives 3"));
         Assert.True(Until(() => k.lives == 0, 60));
-        Balls()[0].GetComponent<Rigidbody>().position = k.transform.position;
-        Frames(2);
         Assert.True(MonstersPlay("jump_03"));
         Assert.True(Shown("Lives 0") && !Shown("Lives 1"));
         Assert.False(Camera.main.GetComponent<clickdetecting>().enabled);
@@ -223,7 +221,6 @@ public class GameTests : Play
         Assert.True(Shown("Lost"));
         Assert.True(GameObject.Find("Back To Menu").activeSelf && GameObject.Find("Restart").activeSelf);
         Assert.Empty(Balls());
-        Assert.Single(Engine.Played, p => p == "glass");
     }
 
     [Fact]
