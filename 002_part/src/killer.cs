@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class killer : MonoBehaviour {
@@ -52,31 +49,31 @@ public class killer : MonoBehaviour {
 	public virtual void OnTriggerEnter (Collider collider)
 	{
 		if (enable) {
-			UnityEngine.Object.Destroy (((UnityEngine.Component)collider.transform).gameObject);
+			Destroy (collider.gameObject);
 			lives--;
 			if (lives == 3) {
-				((UnityEngine.Behaviour)((UnityEngine.Component)this.lives3.transform).GetComponent<GUITexture> ()).enabled = (true);
+				lives3.GetComponent<GUITexture> ().enabled = true;
 			} else {
 				if (lives == 2) {
-					((UnityEngine.Behaviour)((UnityEngine.Component)this.lives3.transform).GetComponent<GUITexture> ()).enabled = (false);
-					((UnityEngine.Behaviour)((UnityEngine.Component)this.lives2.transform).GetComponent<GUITexture> ()).enabled = (true);
+					lives3.GetComponent<GUITexture> ().enabled = false;
+					lives2.GetComponent<GUITexture> ().enabled = true;
 				} else {
 					if (lives == 1) {
-						((UnityEngine.Behaviour)((UnityEngine.Component)this.lives3.transform).GetComponent<GUITexture> ()).enabled = (false);
-						((UnityEngine.Behaviour)((UnityEngine.Component)this.lives2.transform).GetComponent<GUITexture> ()).enabled = (false);
-						((UnityEngine.Behaviour)((UnityEngine.Component)this.lives1.transform).GetComponent<GUITexture> ()).enabled = (true);
+						lives3.GetComponent<GUITexture> ().enabled = false;
+						lives2.GetComponent<GUITexture> ().enabled = false;
+						lives1.GetComponent<GUITexture> ().enabled = true;
 					} else {
-						if (!this.restart.activeSelf) {
+						if (!restart.activeSelf) {
 							killer.enable = false;
-							((UnityEngine.Behaviour)((UnityEngine.Component)this.lives3.transform).GetComponent<GUITexture> ()).enabled = (false);
-							((UnityEngine.Behaviour)((UnityEngine.Component)this.lives2.transform).GetComponent<GUITexture> ()).enabled = (false);
-							((UnityEngine.Behaviour)((UnityEngine.Component)this.lives1.transform).GetComponent<GUITexture> ()).enabled = (false);
-							((UnityEngine.Behaviour)((UnityEngine.Component)this.lives0.transform).GetComponent<GUITexture> ()).enabled = (true);
-							((UnityEngine.Behaviour)((UnityEngine.Component)Camera.main.GetComponent<clickdetecting> ())).enabled = (false);
-							((UnityEngine.Behaviour)((UnityEngine.Component)this.time.GetComponent<winLost> ())).enabled = (false);
-							((UnityEngine.Behaviour)((UnityEngine.Component)Camera.main.GetComponent<clickdetecting> ())).enabled = (false);
-							((UnityEngine.Behaviour)((UnityEngine.Component)this.container.GetComponent<instantiate>())).enabled = (false);
-							StartCoroutine (this.afterGlassBrake ());
+							lives3.GetComponent<GUITexture> ().enabled = false;
+							lives2.GetComponent<GUITexture> ().enabled = false;
+							lives1.GetComponent<GUITexture> ().enabled = false;
+							lives0.GetComponent<GUITexture> ().enabled = true;
+							Camera.main.GetComponent<clickdetecting> ().enabled = false;
+							time.GetComponent<winLost> ().enabled = false;
+							Camera.main.GetComponent<clickdetecting> ().enabled = false;
+							container.GetComponent<instantiate> ().enabled = false;
+							StartCoroutine (afterGlassBrake ());
 						}
 					}
 				}
@@ -86,16 +83,16 @@ public class killer : MonoBehaviour {
 	
 	public virtual IEnumerator afterGlassBrake ()
 	{
-		Component[] transforms = this.container.GetComponentsInChildren (typeof (UnityEngine.Transform));
+		Component[] transforms = container.GetComponentsInChildren (typeof (Transform));
 
-		for (int t = 0; t < ((System.Array)transforms).Length; t++) {
-			if (((UnityEngine.Transform)transforms[t]).name == "mini-mon_1_animations" || ((UnityEngine.Transform)transforms[t]).name == "mini-mon_2_animations" || ((UnityEngine.Transform)transforms[t]).name == "mini-mon_3_animations" || ((UnityEngine.Transform)transforms[t]).name == "mini-mon_4_animations" || ((UnityEngine.Transform)transforms[t]).name == "mini-mon_5_animations") {
-				foreach (AnimationState state in ((UnityEngine.Component)transforms[t]).GetComponent<Animation> ()) {
-					state.speed = (0.4f);
+		for (int t = 0; t < transforms.Length; t++) {
+			if (transforms[t].name == "mini-mon_1_animations" || transforms[t].name == "mini-mon_2_animations" || transforms[t].name == "mini-mon_3_animations" || transforms[t].name == "mini-mon_4_animations" || transforms[t].name == "mini-mon_5_animations") {
+				foreach (AnimationState state in transforms[t].GetComponent<Animation> ()) {
+					state.speed = 0.4f;
 				}
 
-				((UnityEngine.Component)transforms[t]).GetComponent<Animation> ().CrossFade ("jump_03", 0.1f);
-				((UnityEngine.Component)transforms[t]).GetComponent<Animation> ().PlayQueued ("jump_03", QueueMode.CompleteOthers);
+				transforms[t].GetComponent<Animation> ().CrossFade ("jump_03", 0.1f);
+				transforms[t].GetComponent<Animation> ().PlayQueued ("jump_03", QueueMode.CompleteOthers);
 			}
 		}
 
@@ -103,55 +100,51 @@ public class killer : MonoBehaviour {
 		GameObject _standardAssets = GameObject.Find ("_Standard Asset");
 		_standardAssets.GetComponent<AudioSource> ().volume = 0.2f;
 		ballsound.volumeUp = true;
-		((UnityEngine.Behaviour)this).enabled = (false);
+		enabled = false;
 		yield return new WaitForSeconds (1.5f);
-		((UnityEngine.Component)this.winText2).GetComponent<GUITexture> ().texture = (this.LostPicture);
-		((UnityEngine.Behaviour)((UnityEngine.Component)this.winText2).GetComponent<GUITexture> ()).enabled = (true);
-		this.backtomenu.SetActive (true);
-		this.restart.SetActive (true);
+		winText2.GetComponent<GUITexture> ().texture = LostPicture;
+		winText2.GetComponent<GUITexture> ().enabled = true;
+		backtomenu.SetActive (true);
+		restart.SetActive (true);
 		_standardAssets.GetComponent<AudioSource> ().volume = 0.5f;
-		((UnityEngine.Component)this).GetComponent<AudioSource> ().Play ();
-		((UnityEngine.Component)this.winText2).GetComponent<GUITexture> ().texture = (this.LostPicture);
-		((UnityEngine.Behaviour)((UnityEngine.Component)this.winText2).GetComponent<GUITexture> ()).enabled = (true);
-		this.backtomenu.SetActive (true);
-		this.restart.SetActive (true);
+		GetComponent<AudioSource> ().Play ();
+		winText2.GetComponent<GUITexture> ().texture = LostPicture;
+		winText2.GetComponent<GUITexture> ().enabled = true;
+		backtomenu.SetActive (true);
+		restart.SetActive (true);
 		
-		if (!this.playOnce) {
+		if (!playOnce) {
 			if (UnityEngine.Random.value < 0.5f) {
-				((UnityEngine.Component)this).GetComponent<AudioSource> ().PlayOneShot (this.lostSound, (float)1);
-				this.playOnce = true;
+				GetComponent<AudioSource> ().PlayOneShot (lostSound, 1f);
+				playOnce = true;
 			} else {
-				((UnityEngine.Component)this).GetComponent<AudioSource> ().PlayOneShot (this.lostSound2, (float)1);
-				this.playOnce = true;
+				GetComponent<AudioSource> ().PlayOneShot (lostSound2, 1f);
+				playOnce = true;
 			}
 		}
 		
-		this.Destroying ();
-		this.finalMonsterLost.SetActive (true);
+		Destroying ();
+		finalMonsterLost.SetActive (true);
 	}
 	
 	public virtual void Destroying ()
 	{
-		foreach (Transform trans in this.container.transform) {
+		foreach (Transform trans in container.transform) {
 			if (explosion) {
-				GameObject explosionInstance = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.explosion, trans.transform.position, trans.transform.rotation));
+				Instantiate (explosion, trans.position, trans.rotation);
 			}
 
-			UnityEngine.Object.Destroy (((UnityEngine.Component)trans).gameObject);
-			Color[] colorArray = this.particle.GetComponent<ParticleAnimator> ().colorAnimation;
+			Destroy (trans.gameObject);
+			Color[] colorArray = particle.GetComponent<ParticleAnimator> ().colorAnimation;
 			colorArray [0] = Color.white;
 			colorArray [1] = Color.white;
 			colorArray [2] = Color.white;
 			colorArray [3] = Color.white;
 			colorArray [4] = Color.white;
-			this.particle.GetComponent<ParticleAnimator> ().colorAnimation = (colorArray);
-			GameObject particleExplosion = (UnityEngine.GameObject)UnityEngine.Object.Instantiate (this.particle, trans.transform.position, trans.transform.rotation) as GameObject;
+			particle.GetComponent<ParticleAnimator> ().colorAnimation = colorArray;
+			Instantiate (particle, trans.position, trans.rotation);
 		}
 
-		((UnityEngine.Behaviour)this).enabled = (false);
-	}
-	
-	public virtual void Main ()
-	{
+		enabled = false;
 	}
 }

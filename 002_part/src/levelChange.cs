@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class levelChange : MonoBehaviour {
@@ -9,10 +7,6 @@ public class levelChange : MonoBehaviour {
 
 	public virtual void Start ()
 	{
-		((UnityEngine.Component)this).GetComponent<GUITexture> ().texture = (this.texturesArray[UnityEngine.Application.loadedLevel - 1]);
-	}
-	
-	public virtual void Main ()
-	{
+		GetComponent<GUITexture> ().texture = texturesArray[Application.loadedLevel - 1];
 	}
 }

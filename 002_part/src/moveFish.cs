@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class moveFish : MonoBehaviour {
@@ -13,13 +10,13 @@ public class moveFish : MonoBehaviour {
 
 	public virtual IEnumerator changeTexture ()
 	{
-		Component[] transforms = ((UnityEngine.Component)this).GetComponentsInChildren (typeof (UnityEngine.Transform));
+		Component[] transforms = GetComponentsInChildren (typeof (Transform));
 		
-		for (int t = 0; t < ((System.Array)transforms).Length; t++) {
-			if (((UnityEngine.Transform)transforms[t]).name == "Alien") {
-				((UnityEngine.Component)transforms[t]).GetComponent<Renderer> ().material.mainTexture = (this.closedEyes);
+		for (int t = 0; t < transforms.Length; t++) {
+			if (transforms[t].name == "Alien") {
+				transforms[t].GetComponent<Renderer> ().material.mainTexture = closedEyes;
 				yield return new WaitForSeconds (0.1f);
-				((UnityEngine.Component)transforms[t]).GetComponent<Renderer> ().material.mainTexture = (this.openEyes);
+				transforms[t].GetComponent<Renderer> ().material.mainTexture = openEyes;
 			}
 		}
 	}
@@ -27,11 +24,7 @@ public class moveFish : MonoBehaviour {
 	public virtual void Update ()
 	{
 		if (UnityEngine.Random.value < 0.002f) {
-			StartCoroutine (this.changeTexture ());
+			StartCoroutine (changeTexture ());
 		}
-	}
-	
-	public virtual void Main ()
-	{
 	}
 }
