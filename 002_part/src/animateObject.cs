@@ -64,61 +64,57 @@ public class animateObject : MonoBehaviour
 	{
 		if (!pauseAnimation)
 		{
-			int k = 0;
-			
 			// Includes this object's own transform, and is fetched again every frame.
-			Component[] tC = GetComponentsInChildren(typeof(Transform));
+			Component[] transforms = GetComponentsInChildren(typeof(Transform));
 
-			int i = 0;
-			Component[] tCC = tC;
-			for (int tCCLength = tCC.Length; i < tCCLength; i++)
+			for (int i = 0; i < transforms.Length; i++)
 			{
 				if (Application.loadedLevelName == "main")
 				{
 					// Only the five named monster objects are driven; every other child is
 					// skipped.
-					if (((Transform) tCC[i]).name == "mini-mon_1_animations" || ((Transform) tCC[i]).name == "mini-mon_2_animations" || ((Transform) tCC[i]).name == "mini-mon_3_animations" || ((Transform) tCC[i]).name == "mini-mon_4_animations" || ((Transform) tCC[i]).name == "mini-mon_5_animations")
+					if (transforms[i].name == "mini-mon_1_animations" || transforms[i].name == "mini-mon_2_animations" || transforms[i].name == "mini-mon_3_animations" || transforms[i].name == "mini-mon_4_animations" || transforms[i].name == "mini-mon_5_animations")
 					{
 						// While idling or in T-pose, the monster cross-fades over 0.3 s into a
 						// random clip and queues one more. In any other state, it queues one more
 						// clip once the current and queued ones have ended.
-						if (((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_01") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_02") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_03") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("idle_04") || ((Transform) tCC[i]).GetComponent<Animation>().IsPlaying("T-pose"))
+						if (transforms[i].GetComponent<Animation>().IsPlaying("idle_01") || transforms[i].GetComponent<Animation>().IsPlaying("idle_02") || transforms[i].GetComponent<Animation>().IsPlaying("idle_03") || transforms[i].GetComponent<Animation>().IsPlaying("idle_04") || transforms[i].GetComponent<Animation>().IsPlaying("T-pose"))
 						{
-							((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), 0.3f);
-							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
+							transforms[i].GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), 0.3f);
+							transforms[i].GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
 						}
-						else if (! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
+						else if (! transforms[i].GetComponent<Animation>().isPlaying)
 						{
-							((Transform) tCC[i]).GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
+							transforms[i].GetComponent<Animation>().PlayQueued(System.Convert.ToString(arrayAnimationsMain[Random.Range(0, countAnimationsMain)]), QueueMode.CompleteOthers);
 						}
 					}
 				}
 				else
 				{
 					// Outside "main", a new clip starts only when nothing is playing.
-					if (((Transform) tCC[i]).name == "mini-mon_1_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
+					if (transforms[i].name == "mini-mon_1_animations" && ! transforms[i].GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
+						transforms[i].GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
-					if (((Transform) tCC[i]).name == "mini-mon_2_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
+					if (transforms[i].name == "mini-mon_2_animations" && ! transforms[i].GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
+						transforms[i].GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
-					if (((Transform) tCC[i]).name == "mini-mon_3_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
+					if (transforms[i].name == "mini-mon_3_animations" && ! transforms[i].GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
+						transforms[i].GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
-					if (((Transform) tCC[i]).name == "mini-mon_4_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
+					if (transforms[i].name == "mini-mon_4_animations" && ! transforms[i].GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
+						transforms[i].GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 					
-					if (((Transform) tCC[i]).name == "mini-mon_5_animations" && ! ((Transform) tCC[i]).GetComponent<Animation>().isPlaying)
+					if (transforms[i].name == "mini-mon_5_animations" && ! transforms[i].GetComponent<Animation>().isPlaying)
 					{
-						((Transform) tCC[i]).GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
+						transforms[i].GetComponent<Animation>().CrossFade(System.Convert.ToString(arrayAnimations[Random.Range(0, countAnimations)]));
 					}
 				}
 			}

@@ -34,34 +34,28 @@ public class chack : MonoBehaviour
 		if (aspect < 1) aspect = 1;
 		
 		// The balls to check are the children of the object named "Container".
-		GameObject go = GameObject.Find("Container") as GameObject;
+		GameObject container = GameObject.Find("Container");
 		
 		Vector3 rbPos = GetComponent<Rigidbody>().position;
 		rbPos.z = 0;
 		GetComponent<Rigidbody>().position = rbPos;
 		Vector3 xpos = transform.position;
 
-		IEnumerator tC = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(go.transform);
+		IEnumerator children = container.transform.GetEnumerator();
         
         Transform t;
-		Transform tt;
-        int num;
 		float distance;
         Color[] colorKey;
-		GameObject particleInstantiate;
                 
-        while (tC.MoveNext())
+        while (children.MoveNext())
 		{
-			t = (Transform) tC.Current;
-			tt = t.transform;
-			UnityScript.Lang.UnityRuntimeServices.Update(tC, (Transform) t);
+			t = (Transform) children.Current;
 
-            num = 0;
-			Vector3 ttPos = tt.position;
-			ttPos.z = num;
-			tt.position = ttPos;
+			Vector3 tPos = t.position;
+			tPos.z = 0;
+			t.position = tPos;
 			xpos.z = 0;
-			distance = (tt.position - xpos).sqrMagnitude ;
+			distance = (t.position - xpos).sqrMagnitude ;
             
 		// Compares squared distance, so 0.8 means a radius of about 0.89 units. The lower bound
 		// skips the ball itself, which sits at distance zero.
@@ -73,7 +67,6 @@ public class chack : MonoBehaviour
 					// Enabling a disabled component makes Unity call its Start before its first
 					// Update, so the check spreads ball by ball.
 					t.gameObject.GetComponent<chack>().enabled = true;
-					UnityScript.Lang.UnityRuntimeServices.Update(tC, (Transform) t);
                     // All five colour keys of the particle prefab itself get this ball's colour,
                     // so every new particle instance carries it.
                     colorKey = particle.GetComponent<ParticleAnimator>().colorAnimation;
@@ -83,7 +76,7 @@ public class chack : MonoBehaviour
 					colorKey[3] = GetComponent<Renderer>().material.color;
 					colorKey[4] = GetComponent<Renderer>().material.color;
 					particle.GetComponent<ParticleAnimator>().colorAnimation = colorKey;
-                    particleInstantiate = (GameObject) Object.Instantiate(particle, transform.position, transform.rotation);
+                    Instantiate(particle, transform.position, transform.rotation);
 					
 					if (explosion)
 					{

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's UnityScript runtime: the Array class and the runtime services
-// that converted scripts call.
+// Stand-in for the Unity engine's UnityScript runtime: the Array class that converted scripts use.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -8,13 +7,5 @@ namespace UnityScript.Lang
     {
         public Array(params object[] items) : base(items) { }
         public int length => Count;
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object obj) => ((IEnumerable)obj).GetEnumerator();
-
-        /// <summary>Writes a changed value-type item back into what is being enumerated; references need nothing.</summary>
-        public static void Update(IEnumerator e, object newValue) { }
     }
 }
