@@ -20,9 +20,8 @@ public class ColorFader : MonoBehaviour
 		// Fades in at 0.3 per second; from zero, reaching 0.95 takes about 3.2 seconds.
 		if (disappear)
 		{
-			float a = GetComponent<Renderer>().material.color.a + 0.3f * Time.deltaTime;
 			Color tmpColor = GetComponent<Renderer>().material.color;
-			tmpColor.a = a;
+			tmpColor.a += 0.3f * Time.deltaTime;
 			GetComponent<Renderer>().material.color = tmpColor;
 		}
 		
@@ -34,9 +33,8 @@ public class ColorFader : MonoBehaviour
 		if (disappear == false)
 		{
 			// Fades out at 0.5 per second, so 0.95 drops to 0.01 in about 1.9 seconds.
-			float a = GetComponent<Renderer>().material.color.a - 0.5f * Time.deltaTime;
 			Color tmpColor = GetComponent<Renderer>().material.color;
-			tmpColor.a = a;
+			tmpColor.a -= 0.5f * Time.deltaTime;
 			GetComponent<Renderer>().material.color = tmpColor;
 		}
 		

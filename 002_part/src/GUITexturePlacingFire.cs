@@ -49,27 +49,14 @@ public class GUITexturePlacingFire : MonoBehaviour
 		// ----------------
 		// Position
 
-		int spread = Screen.width / 3 ;
-		// pixelInset returns a Rect struct copy, so each change must be written back or it is
+		// pixelInset returns a Rect struct copy, so the changes must be written back or they are
 		// lost.
-		Rect tmpRect1 = GetComponent<GUITexture>().pixelInset ;
+		Rect tmpRect = GetComponent<GUITexture>().pixelInset ;
 		// Integer division: a 1000 pixel wide screen gives 333.
-		tmpRect1.x = spread ;
-		GetComponent<GUITexture>().pixelInset = tmpRect1 ;
-		
-		int spread1 = Screen.height / 3 ;
-		Rect tmpRect2 = GetComponent<GUITexture>().pixelInset ;
-		tmpRect2.y = spread1 ;
-		GetComponent<GUITexture>().pixelInset = tmpRect2 ;
-		
-		int spread2 = 200 ;
-		Rect tmpRect3 = GetComponent<GUITexture>().pixelInset ;
-		tmpRect3.width = spread2 ;
-		GetComponent<GUITexture>().pixelInset = tmpRect3 ;
-		
-		int spread3 = 50 ;
-		Rect tmpRect4 = GetComponent<GUITexture>().pixelInset ;
-		tmpRect4.height = spread3 ;
-		GetComponent<GUITexture>().pixelInset = tmpRect4 ;
+		tmpRect.x = Screen.width / 3 ;
+		tmpRect.y = Screen.height / 3 ;
+		tmpRect.width = 200 ;
+		tmpRect.height = 50 ;
+		GetComponent<GUITexture>().pixelInset = tmpRect ;
 	}
 }

@@ -29,25 +29,19 @@ public class LevelLabel : MonoBehaviour
         {
 			if(gameObject.name == "TimeText")
             {
-				float posY = gameObject.transform.position.y + 0.032f;
 				Vector3 pos = gameObject.transform.position;
-				
-				pos.y = posY;
+				pos.y += 0.032f;
 				gameObject.transform.position = pos;
 				
-				float posX = gameObject.transform.position.x - 0.03f;
 				Vector3 pos2 = gameObject.transform.position;
-				
-				pos2.x = posX;
+				pos2.x -= 0.03f;
 				gameObject.transform.position = pos2;
 			}
 			
 			if(gameObject.name == "LevelText")
             {
-				float posMX = gameObject.transform.position.x - 0.03f;
 				Vector3 posM = gameObject.transform.position;
-				
-				posM.x = posMX;
+				posM.x -= 0.03f;
 				gameObject.transform.position = posM;
 			}
 		}

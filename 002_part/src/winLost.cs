@@ -225,7 +225,7 @@ public class winLost : MonoBehaviour
 		while (container.transform.childCount > 0) {
 			Transform child = container.transform.GetChild(0);
 			if(explosion) {
-				GameObject explosionInstance = Instantiate(explosion, child.transform.position, child.transform.rotation) as GameObject;
+				Instantiate(explosion, child.position, child.rotation);
 			}
 			Destroy(child.gameObject);
 			Color[] modifiedColors = this.particle.GetComponent<ParticleAnimator>().colorAnimation;
@@ -235,7 +235,7 @@ public class winLost : MonoBehaviour
 			modifiedColors[3] = Color.white;
 			modifiedColors[4] = Color.white;
 			this.particle.GetComponent<ParticleAnimator>().colorAnimation = modifiedColors;
-			GameObject particle = Instantiate(this.particle, child.transform.position, child.transform.rotation) as GameObject;
+			Instantiate(particle, child.position, child.rotation);
 			yield return new WaitForSeconds(1.5f);
 		}
 		enabled = false;
