@@ -22,9 +22,9 @@ public class frustum : MonoBehaviour {
         left.transform.rotation = Quaternion.FromToRotation(Vector3.up, planes[0].normal);
 
         // Right wall
-        left = GameObject.Find("Right wall");
-        left.transform.position = -planes[1].normal * planes[1].distance;
-        left.transform.rotation = Quaternion.FromToRotation(Vector3.up, planes[1].normal);
+        GameObject right = GameObject.Find("Right wall");
+        right.transform.position = -planes[1].normal * planes[1].distance;
+        right.transform.rotation = Quaternion.FromToRotation(Vector3.up, planes[1].normal);
     }
 
 }

@@ -45,7 +45,7 @@ public class clickdetecting : MonoBehaviour
 	private int lastClickQuantity;
 	private int lastClickCount = 1;
 	private Color color;
-	private Vector3 @object;
+	private Vector3 objectPosition;
 
 	public void Start ()
     {
@@ -83,7 +83,7 @@ public class clickdetecting : MonoBehaviour
 			
 			if(Physics.Raycast(ray, out hit, 30) && hit.rigidbody) // Started script from object, which will hit other object
             {
-				@object = hit.collider.transform.position; // Locate RaycastHit object position
+				objectPosition = hit.collider.transform.position; // Locate RaycastHit object position
 
                 // Assest random color from current spawning element
 				if(hit.collider.name == "yellow(Clone)")      color = Color.white;
@@ -100,7 +100,7 @@ public class clickdetecting : MonoBehaviour
 			
 				if(destroyed <= 0) // If click destroy less then 3 elements
 				{
-					GameObject score = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject; //Instantiate particle
+					GameObject score = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject; //Instantiate particle
 					score.GetComponent<Renderer>().material = score10; // Change particle material
 					score.GetComponent<Renderer>().material.color = color;	// Change particle color to previous element random color
 					
@@ -143,7 +143,7 @@ public class clickdetecting : MonoBehaviour
 		
 		if(destroyed == 3)
         {
-			GameObject score1 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
+			GameObject score1 = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
 			score1.GetComponent<Renderer>().material = score30;
 			score1.GetComponent<Renderer>().material.color = color;
 			scorePoints = 30;
@@ -152,7 +152,7 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if(destroyed == 4)
         {
-			GameObject score2 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
+			GameObject score2 = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
 			score2.GetComponent<Renderer>().material = score50;
 			score2.GetComponent<Renderer>().material.color = color;
 			scorePoints = 50;
@@ -161,7 +161,7 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if(destroyed == 5)
         {
-			GameObject score3 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
+			GameObject score3 = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
 			score3.GetComponent<Renderer>().material = score100;
 			score3.GetComponent<Renderer>().material.color = color;
 			scorePoints = 100;
@@ -170,7 +170,7 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if(destroyed == 6)
         {
-			GameObject score4 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
+			GameObject score4 = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
 			score4.GetComponent<Renderer>().material = score150;
 			score4.GetComponent<Renderer>().material.color = color;
 			scorePoints = 150;
@@ -179,7 +179,7 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if(destroyed == 7)
         {
-			GameObject score5 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
+			GameObject score5 = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
 			score5.GetComponent<Renderer>().material = score200;
 			score5.GetComponent<Renderer>().material.color = color;
 			scorePoints = 200;
@@ -188,7 +188,7 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if(destroyed == 8 || destroyed == 9)
         {
-			GameObject score6 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
+			GameObject score6 = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
 			score6.GetComponent<Renderer>().material = score300;
 			score6.GetComponent<Renderer>().material.color = color;
 			scorePoints = 300;
@@ -197,7 +197,7 @@ public class clickdetecting : MonoBehaviour
 		}
 		else if(destroyed >= 10)
         {
-			GameObject score7 = Instantiate (scoreParticle, @object - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
+			GameObject score7 = Instantiate (scoreParticle, objectPosition - new Vector3 (0, 0, 0.3f), Quaternion.identity) as GameObject;
 			score7.GetComponent<Renderer>().material = score500;
 			score7.GetComponent<Renderer>().material.color = color;
 			scorePoints = 500;
@@ -215,7 +215,7 @@ public class clickdetecting : MonoBehaviour
                 {
 					GetComponent<AudioSource>().PlayOneShot(comboSound);
 				
-					GameObject scoreX = Instantiate (scoreParticleX, @object - new Vector3 (0.5f, 0, 0.3f), Quaternion.identity) as GameObject;
+					GameObject scoreX = Instantiate (scoreParticleX, objectPosition - new Vector3 (0.5f, 0, 0.3f), Quaternion.identity) as GameObject;
 					
 					if(lastClickCount == 2) 		scoreX.GetComponent<Renderer>().material = score2x;
 					if(lastClickCount == 3) 		scoreX.GetComponent<Renderer>().material = score3x;

@@ -38,9 +38,9 @@ public class instantiate : MonoBehaviour
         {
 			if(proportion <= 1.5f)	 proportion = 1.6f; // If it's 1.0 ratio then it's 1.6
 			
-			float side = Mathf.Round(UnityEngine.Random.Range(-0.4f, ballsArray.Length - 0.6f)); // Pick random element from ballsArray seach time
+			float index = Mathf.Round(UnityEngine.Random.Range(-0.4f, ballsArray.Length - 0.6f)); // Pick random element from ballsArray seach time
 
-			Transform ball = Instantiate (ballsArray[(int)side], new Vector3(UnityEngine.Random.Range(leftLimitObjects * proportion, rightLimitObjects * proportion), transform.position.y, 0), transform.rotation) as Transform;
+			Transform ball = Instantiate (ballsArray[(int)index], new Vector3(UnityEngine.Random.Range(leftLimitObjects * proportion, rightLimitObjects * proportion), transform.position.y, 0), transform.rotation) as Transform;
 			ball.parent = transform; // Attach spawned element to spawner
 			
 			ball.Rotate(0,0,0);
