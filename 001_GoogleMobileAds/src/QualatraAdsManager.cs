@@ -94,8 +94,8 @@ public class QualatraAdsManager : MonoBehaviour
     void Start()
     {
         DontDestroyOnLoad(gameObject);
-        GameObject QualatraADS = GameObject.Find("_KC Global Variable - do not destroy");
-        if (QualatraADS)
+        GameObject globalVariables = GameObject.Find("_KC Global Variable - do not destroy");
+        if (globalVariables)
         {
             StartCoroutine(StartLater());
         }
@@ -105,10 +105,10 @@ public class QualatraAdsManager : MonoBehaviour
         for (int i = waitFramesBeforeActivating; i > 0 && Application.loadedLevel == 0; i--)
             yield return new WaitForEndOfFrame();
 
-        for (int i = 0; !GameObject.Find("_KC Global Variable - do not destroy"); i--)
+        while (!GameObject.Find("_KC Global Variable - do not destroy"))
             yield return new WaitForEndOfFrame();
 
-        for (int i = 0; GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_name == string.Empty; i--)
+        while (GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().global_app_name == string.Empty)
             yield return new WaitForEndOfFrame();
         
         premiumApp = GameObject.Find("_KC Global Variable - do not destroy").GetComponent<GlobalVariables>().premiumApp;
@@ -146,7 +146,7 @@ public class QualatraAdsManager : MonoBehaviour
             if (myWeb.error == null)
             {
                 debugger("GetMyAdsPriorityList - 3 APPLIST==>> " + myWeb.textResult);
-                myAdsPriorityList = myWeb.textResult.ToString();
+                myAdsPriorityList = myWeb.textResult;
                 listReceived = true;
             }
             else
@@ -157,7 +157,6 @@ public class QualatraAdsManager : MonoBehaviour
             myWeb.destroyInstance();
         }
         localAdsPriorityList = new List<int>();
-        int ii = 0;
         if (listReceived)
         {
             string[] tempArray = myAdsPriorityList.Split('&');
@@ -169,7 +168,6 @@ public class QualatraAdsManager : MonoBehaviour
                 {
                     localAdsPriorityList.Add(providerCode);
                 }
-                ii++;
             }
         }
         if (localAdsPriorityList.Count == 0)
@@ -351,7 +349,7 @@ public class QualatraAdsManager : MonoBehaviour
                     QualatraHouseAdScript.ShowAd();
                 }
             }
-            if (KCNetwork.KCOnline() && checkLevel && !premiumApp & !testNoNetwork && checkLevel) //means that a connection could be made
+            if (KCNetwork.KCOnline() && checkLevel && !premiumApp && !testNoNetwork) //means that a connection could be made
             {
                 string result = string.Empty;
                 switch (activeBanner)

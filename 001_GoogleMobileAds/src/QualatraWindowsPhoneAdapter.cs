@@ -163,7 +163,7 @@ public class QualatraWindowsPhoneAdapter : MonoBehaviour {
 		
 
 		if (ErrorReceived != null) {
-			if (DebugOn) { Debug.Log ("KCWPHA - ErrorReceived with Windows Ads: " + ErrorReceived.ToString ()); }
+			if (DebugOn) { Debug.Log ("KCWPHA - ErrorReceived with Windows Ads: " + ErrorReceived); }
 			ErrorReceived = null;
 			error = true;
 		}
