@@ -136,10 +136,10 @@ public class animateObject : MonoBehaviour
 	
 	// //// PAUSE ANIMATION /////  PAUSE ANIMATION /////  PAUSE ANIMATION /////  PAUSE ANIMATION /////
 	
-	public virtual IEnumerator waitForMe (float tt)
+	public virtual IEnumerator waitForMe (float seconds)
 	{
-		// Unpauses Update after tt seconds.
-		yield return new WaitForSeconds(tt);
+		// Unpauses Update after the given seconds.
+		yield return new WaitForSeconds(seconds);
 		pauseAnimation = false;
 	}
 }
